@@ -83,9 +83,7 @@ public class Mort : MonoBehaviour
                 break;
         }
 
-        // Stops a clip named Movement; the walking sound started by MovementPlayer is named
-        // Deplacement.
-        audioManager.StopAudio("Movement");
+        audioManager.StopAudio("Deplacement");
         // Started by name, so the coroutine method name must stay NextLevel.
         StartCoroutine("NextLevel");
     }
