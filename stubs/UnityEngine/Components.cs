@@ -121,7 +121,7 @@ namespace UnityEngine
     {
         public static bool GetKey(KeyCode key) => Engine.keys.Contains(key);
 
-        public static bool GetKeyDown(KeyCode key) => Engine.keys.Contains(key) && !Engine.lastKeys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => GetKey(key) && !Engine.lastKeys.Contains(key);
 
         public static float GetAxis(string axisName) => Engine.axes.TryGetValue(axisName, out float value) ? value : 0;
 
