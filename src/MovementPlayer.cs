@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MovementPlayer : MonoBehaviour
 {
-    Vector3 vector3;
+    Vector3 direction;
     Quaternion targetRotation;
     Quaternion childRotation;
     public int speed = 10;
@@ -51,14 +51,14 @@ public class MovementPlayer : MonoBehaviour
         }
         input = new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical"));
 
-        vector3 = new Vector3(input.x, 0, input.z);
+        direction = new Vector3(input.x, 0, input.z);
 
         // Raw axes decide walking, so smoothed input that is still fading does not keep the walk
         // animation on.
         if (Input.GetAxisRaw("Horizontal") != 0 || Input.GetAxisRaw("Vertical") != 0)
         {
             // Adding and then subtracting position leaves just the input direction.
-            targetRotation = Quaternion.LookRotation(vector3 + transform.position - transform.position);
+            targetRotation = Quaternion.LookRotation(direction + transform.position - transform.position);
 
             childRotation = transform.GetChild(0).transform.rotation;
 
