@@ -128,7 +128,7 @@ public class GameTests
     {
         Level();
         Go(x, 3, "hold 5 E");
-        Go(-3 + 3 * Array.IndexOf(new[] { "Rateau", "Baton", "Partition" }, objet), -3, "hold 1 E");
+        Go(GameObject.Find("PickUp" + objet).transform.position.x, -3, "hold 1 E");
         Assert.Equal(9, Manager.numberOfLifes);
         Assert.Contains("PickUp" + objet + " hidden\n" + objet + " shown", Said());
         Go(x, 3, "hold 5");
